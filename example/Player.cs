@@ -119,19 +119,19 @@ public static class Player
 	static void Show (Transform t, string indent)
 	{
 		GameObject o = t.gameObject;
-		IEnumerable<string> states = o.GetComponents<Component> ().Select (Describe).Where (s => s != null);
-		Console.WriteLine (indent + o.name + (o.activeSelf ? "" : " (inactive)") + (states.Any () ? ": " + string.Join ("; ", states) : ""));
+		string[] states = o.GetComponents<Component> ().Select (Describe).Where (s => s != null).ToArray ();
+		Console.WriteLine (indent + o.name + (o.activeSelf ? "" : " (inactive)") + (states.Length > 0 ? ": " + string.Join ("; ", states) : ""));
 		foreach (Transform child in t)
 			Show (child, indent + "  ");
 	}
 
 	static string Describe (Component c)
 	{
-		Vector3 r = c.transform.eulerAngles;
 		switch (c) {
 		case RectTransform rect:
 			return "size " + rect.sizeDelta + " pivot " + rect.pivot;
-		case Transform _:
+		case Transform t:
+			Vector3 r = t.eulerAngles;
 			return r.x == 0 && r.y == 0 && r.z == 0 ? null : "rotation " + r;
 		case RawImage image:
 			return "image " + (image.enabled ? "on" : "off") + (image.texture ? " " + image.texture.name : "");

@@ -58,8 +58,7 @@ namespace UnityEngine
 		/// </summary>
 		public static IEnumerable<MonoBehaviour> Behaviours ()
 		{
-			return objects.ToArray ().Where (o => o && o.activeInHierarchy)
-				.SelectMany (o => o.components.OfType<MonoBehaviour> ().ToArray ())
+			return objects.ToArray ().SelectMany (o => o.components.OfType<MonoBehaviour> ().ToArray ())
 				.Where (b => b && b.enabled && b.gameObject.activeInHierarchy);
 		}
 
@@ -74,8 +73,9 @@ namespace UnityEngine
 		/// </summary>
 		public static bool Frame (double step)
 		{
-			time += step * Time.timeScale;
-			Time.deltaTime = (float)(step * Time.timeScale);
+			double scaled = step * Time.timeScale;
+			time += scaled;
+			Time.deltaTime = (float)scaled;
 			foreach (MonoBehaviour b in Behaviours ().Where (b => !b.started)) {
 				b.started = true;
 				Send (b, "Start");
