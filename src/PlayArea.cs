@@ -26,6 +26,7 @@ public class PlayArea : MonoBehaviour
 	
 
 	private bool booster;
+	private float carMaxspeed, carTorque;
 
 	void Start ()
 	{
@@ -348,8 +349,10 @@ public class PlayArea : MonoBehaviour
 	
 		} else {
 			booster = true;
-			// Speed and torque rise only for 10 seconds; disableBooster puts back 120 and 3000
-			// regardless of the car's original values.
+			// Speed and torque rise only for 10 seconds; disableBooster puts back the car's own
+			// values.
+			carMaxspeed = UserCar [PlayerPrefs.GetInt ("MyCar")].GetComponent<RCC_CarControllerV3> ().maxspeed;
+			carTorque = UserCar [PlayerPrefs.GetInt ("MyCar")].GetComponent<RCC_CarControllerV3> ().engineTorque;
 			UserCar [PlayerPrefs.GetInt ("MyCar")].GetComponent<RCC_CarControllerV3> ().maxspeed = 220;
 			UserCar [PlayerPrefs.GetInt ("MyCar")].GetComponent<RCC_CarControllerV3> ().engineTorque = 5000;
 			BoosterValue--;
@@ -375,8 +378,8 @@ public class PlayArea : MonoBehaviour
 		BoosterImage.interactable = false;
 		yield return new WaitForSeconds(10);
 		booster = false;
-		UserCar [PlayerPrefs.GetInt ("MyCar")].GetComponent<RCC_CarControllerV3> ().maxspeed = 120;
-		UserCar [PlayerPrefs.GetInt ("MyCar")].GetComponent<RCC_CarControllerV3> ().engineTorque = 3000;
+		UserCar [PlayerPrefs.GetInt ("MyCar")].GetComponent<RCC_CarControllerV3> ().maxspeed = carMaxspeed;
+		UserCar [PlayerPrefs.GetInt ("MyCar")].GetComponent<RCC_CarControllerV3> ().engineTorque = carTorque;
 
 		UserCar [PlayerPrefs.GetInt ("MyCar")].GetComponent<RCC_CarControllerV3> ().boostInput = 1;
 		UserCar [PlayerPrefs.GetInt ("MyCar")].GetComponent<RCC_CarControllerV3> ().gasInput = 0;

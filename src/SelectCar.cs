@@ -38,12 +38,12 @@ public class SelectCar : MonoBehaviour {
 	{
 		if (Input.GetKeyDown (KeyCode.RightArrow)) 
 		{
-			ShowNext();
+			getRightHit();
 		}
 		
 		if (Input.GetKeyDown (KeyCode.LeftArrow)) 
 		{
-			ShowPrevious();
+			getLeftHit();
 		}
 	}
 	public void getLeftHit()

@@ -144,6 +144,8 @@ public class RaceTests : GameTest
 	{
 		Start ();
 		Race ();
+		Car.maxspeed = 150;
+		Car.engineTorque = 4000;
 		Do ("click BoosterClick");
 		Assert.Equal ("4", Find<Text> ("BoosterText").text);
 		Assert.Equal (4, PlayerPrefs.GetInt ("Booster"));
@@ -153,11 +155,11 @@ public class RaceTests : GameTest
 		Do ("wait 9.9");
 		Assert.Equal (1, Car.gasInput);
 		Assert.Equal (2, Car.boostInput);
-		Assert.True (Car.speed > 120);
+		Assert.True (Car.speed > 150);
 
 		Do ("wait 0.2");
-		Assert.Equal (120, Car.maxspeed);
-		Assert.Equal (3000, Car.engineTorque);
+		Assert.Equal (150, Car.maxspeed);
+		Assert.Equal (4000, Car.engineTorque);
 		Assert.Equal (0, Car.gasInput);
 		Assert.Equal (1, Car.boostInput);
 		Assert.True (Find<Button> ("BoosterImage").interactable);
