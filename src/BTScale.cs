@@ -18,6 +18,6 @@ public class BTScale : MonoBehaviour {
 			ratio=SpWidth;
 		else
 			ratio=SpHeight;
-		((RectTransform)gameObject.GetComponent<RectTransform>()).sizeDelta = new Vector2(realwidth*ratio, realheight*ratio);
+		gameObject.GetComponent<RectTransform>().sizeDelta = new Vector2(realwidth*ratio, realheight*ratio);
 	}
 }

@@ -82,7 +82,6 @@ public class PlayArea : MonoBehaviour
 		PlayerPrefs.SetInt ("FuelSecond", 1);
 		StartCoroutine ("LowFuel");
 
-		int mycar= PlayerPrefs.GetInt ("MyCar");
 		GameObject sound1 = GameObject.Find ("forSound");
 		// Moves the single AudioListener from the persistent sound object to the car camera; Unity
 		// expects only one active listener.
