@@ -60,8 +60,8 @@ public class BGSound : MonoBehaviour
 	{
 		// A stored value of 1 mutes button clicks; a missing key reads as 0, so clicks play by
 		// default.
-		int a = PlayerPrefs.GetInt ("sound2");
-		if (a != 1) {
+		int check = PlayerPrefs.GetInt ("sound2");
+		if (check != 1) {
 		BTSound.Play ();
 		}
 

@@ -79,13 +79,13 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour
 
 	}
 
-	IEnumerator DisplatIntersial ()
+	IEnumerator DisplayInterstitial ()
 	{
 
 		yield return new WaitForSeconds (2.0f);
 	}
 
-	IEnumerator DisplatIntersialVideo ()
+	IEnumerator DisplayInterstitialVideo ()
 	{
 
 		yield return new WaitForSeconds (2.0f);

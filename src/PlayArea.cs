@@ -33,9 +33,9 @@ public class PlayArea : MonoBehaviour
 
 		// MyCar indexes UserCar directly, so it must stay below the array length; an unset key
 		// picks car 0.
-		int a = PlayerPrefs.GetInt ("MyCar");
-		UserCar [a].SetActive (true);
-		FindObjectOfType<RCC_Camera> ().playerCar = UserCar [a].transform;
+		int myCar = PlayerPrefs.GetInt ("MyCar");
+		UserCar [myCar].SetActive (true);
+		FindObjectOfType<RCC_Camera> ().playerCar = UserCar [myCar].transform;
 
 
 
@@ -82,14 +82,14 @@ public class PlayArea : MonoBehaviour
 		PlayerPrefs.SetInt ("FuelSecond", 1);
 		StartCoroutine ("LowFuel");
 
-		GameObject sound1 = GameObject.Find ("forSound");
+		GameObject forSound = GameObject.Find ("forSound");
 		// Moves the single AudioListener from the persistent sound object to the car camera; Unity
 		// expects only one active listener.
-		Destroy (sound1.GetComponent<AudioListener> ());
+		Destroy (forSound.GetComponent<AudioListener> ());
 		FindObjectOfType<RCC_Camera> ().gameObject.AddComponent<AudioListener> ();
 
-		GameObject OBJAdditional = GameObject.Find ("Add");
-		GoogleMobileAdsDemoScript ad1 = OBJAdditional.GetComponent<GoogleMobileAdsDemoScript> ();
+		GameObject AddObj = GameObject.Find ("Add");
+		GoogleMobileAdsDemoScript ad1 = AddObj.GetComponent<GoogleMobileAdsDemoScript> ();
 		ad1.showB ();
 
 
@@ -182,8 +182,8 @@ public class PlayArea : MonoBehaviour
 		BGSound BTAudio = BT.GetComponent<BGSound> ();
 		BTAudio.BTEffect ();
 
-		GameObject OBJAdditional = GameObject.Find ("Add");
-		GoogleMobileAdsDemoScript ad = OBJAdditional.GetComponent<GoogleMobileAdsDemoScript> ();
+		GameObject AddObj = GameObject.Find ("Add");
+		GoogleMobileAdsDemoScript ad = AddObj.GetComponent<GoogleMobileAdsDemoScript> ();
 		ad.MoreGamesLink ();    
 
 
@@ -194,15 +194,15 @@ public class PlayArea : MonoBehaviour
 	{
 		int SoundImageOnOFF = PlayerPrefs.GetInt ("soundImage");
 		if (SoundImageOnOFF != 1) {
-			GameObject a = GameObject.Find ("forSound");
-			BGSound b = a.GetComponent<BGSound> ();
-			b.bgStop ();
-			b.playAreaPlay ();
+			GameObject forSound = GameObject.Find ("forSound");
+			BGSound bg = forSound.GetComponent<BGSound> ();
+			bg.bgStop ();
+			bg.playAreaPlay ();
 		} else {
-			GameObject a = GameObject.Find ("forSound");
-			BGSound b = a.GetComponent<BGSound> ();
-			b.bgStop ();
-			b.playAreaStop ();
+			GameObject forSound = GameObject.Find ("forSound");
+			BGSound bg = forSound.GetComponent<BGSound> ();
+			bg.bgStop ();
+			bg.playAreaStop ();
 		}
 	}
 
@@ -224,8 +224,8 @@ public class PlayArea : MonoBehaviour
 		BGSound BTAudio = BT.GetComponent<BGSound> ();
 		BTAudio.BTEffect ();
 
-		GameObject OBJAdditional = GameObject.Find ("Add");
-		GoogleMobileAdsDemoScript ad = OBJAdditional.GetComponent<GoogleMobileAdsDemoScript> ();
+		GameObject AddObj = GameObject.Find ("Add");
+		GoogleMobileAdsDemoScript ad = AddObj.GetComponent<GoogleMobileAdsDemoScript> ();
 		ad.showIV ();
 
 		// The listener goes back to the persistent sound object before the scene is unloaded, so
@@ -244,8 +244,8 @@ public class PlayArea : MonoBehaviour
 		BGSound BTAudio = BT.GetComponent<BGSound> ();
 		BTAudio.BTEffect ();
 
-		GameObject OBJAdditional = GameObject.Find ("Add");
-		GoogleMobileAdsDemoScript ad = OBJAdditional.GetComponent<GoogleMobileAdsDemoScript> ();
+		GameObject AddObj = GameObject.Find ("Add");
+		GoogleMobileAdsDemoScript ad = AddObj.GetComponent<GoogleMobileAdsDemoScript> ();
 		ad.showIV ();
 
 		GameObject sound = GameObject.Find ("forSound");
@@ -311,8 +311,8 @@ public class PlayArea : MonoBehaviour
 		yield return www;
 		if (www.error == null) {
 			PlayerPrefs.SetInt ("R&B", 1);
-			GameObject OBJAdditional = GameObject.Find ("Add");
-			GoogleMobileAdsDemoScript ad = OBJAdditional.GetComponent<GoogleMobileAdsDemoScript> ();
+			GameObject AddObj = GameObject.Find ("Add");
+			GoogleMobileAdsDemoScript ad = AddObj.GetComponent<GoogleMobileAdsDemoScript> ();
 			ad.showIV ();
 		}
 		
@@ -327,8 +327,8 @@ public class PlayArea : MonoBehaviour
 		if (www.error == null) {
 			PlayerPrefs.SetInt ("R&B", 2);
 			PlayerPrefs.SetInt ("PlayArea", 1);
-			GameObject OBJAdditional = GameObject.Find ("Add");
-			GoogleMobileAdsDemoScript ad = OBJAdditional.GetComponent<GoogleMobileAdsDemoScript> ();
+			GameObject AddObj = GameObject.Find ("Add");
+			GoogleMobileAdsDemoScript ad = AddObj.GetComponent<GoogleMobileAdsDemoScript> ();
 			ad.showIV ();
 
 		}
@@ -415,8 +415,8 @@ public class PlayArea : MonoBehaviour
 		BGSound BTAudio = BT.GetComponent<BGSound> ();
 		BTAudio.BTEffect ();
 		
-		GameObject OBJAdditional = GameObject.Find ("Add");
-		GoogleMobileAdsDemoScript ad = OBJAdditional.GetComponent<GoogleMobileAdsDemoScript> ();
+		GameObject AddObj = GameObject.Find ("Add");
+		GoogleMobileAdsDemoScript ad = AddObj.GetComponent<GoogleMobileAdsDemoScript> ();
 		ad.showIV ();
 
 		// The fuel stage must be stored before LowFuel starts, since LowFuel reads it only once at
@@ -435,8 +435,8 @@ public class PlayArea : MonoBehaviour
 		yield return www;
 		if (www.error == null) {
 			PlayerPrefs.SetInt ("R&B", 3);
-			GameObject OBJAdditional = GameObject.Find ("Add");
-			GoogleMobileAdsDemoScript ad = OBJAdditional.GetComponent<GoogleMobileAdsDemoScript> ();
+			GameObject AddObj = GameObject.Find ("Add");
+			GoogleMobileAdsDemoScript ad = AddObj.GetComponent<GoogleMobileAdsDemoScript> ();
 			ad.showIV ();
 		}
 		
@@ -449,8 +449,8 @@ public class PlayArea : MonoBehaviour
 		BGSound BTAudio = BT.GetComponent<BGSound> ();
 		BTAudio.BTEffect ();
 		
-		GameObject OBJAdditional = GameObject.Find ("Add");
-		GoogleMobileAdsDemoScript ad = OBJAdditional.GetComponent<GoogleMobileAdsDemoScript> ();
+		GameObject AddObj = GameObject.Find ("Add");
+		GoogleMobileAdsDemoScript ad = AddObj.GetComponent<GoogleMobileAdsDemoScript> ();
 		ad.showI ();
 
 		PlayerPrefs.SetInt ("FuelSecond", 1);
@@ -467,8 +467,8 @@ public class PlayArea : MonoBehaviour
 		yield return www;
 		if (www.error == null) {
 			PlayerPrefs.SetInt ("R&B", 4);
-			GameObject OBJAdditional = GameObject.Find ("Add");
-			GoogleMobileAdsDemoScript ad = OBJAdditional.GetComponent<GoogleMobileAdsDemoScript> ();
+			GameObject AddObj = GameObject.Find ("Add");
+			GoogleMobileAdsDemoScript ad = AddObj.GetComponent<GoogleMobileAdsDemoScript> ();
 			ad.showI ();
 		}
 		
@@ -481,8 +481,8 @@ public class PlayArea : MonoBehaviour
 		BGSound myAudio = myBT.GetComponent<BGSound> ();
 		myAudio.BTEffect ();
 
-		GameObject OBJAdditional = GameObject.Find ("Add");
-		GoogleMobileAdsDemoScript ad = OBJAdditional.GetComponent<GoogleMobileAdsDemoScript> ();
+		GameObject AddObj = GameObject.Find ("Add");
+		GoogleMobileAdsDemoScript ad = AddObj.GetComponent<GoogleMobileAdsDemoScript> ();
 		ad.RateUsLink ();
 	}
 
